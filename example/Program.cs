@@ -100,7 +100,6 @@ public class MainMenu
 		camera.AddComponent<Camera>();
 		this.model = MainMenu.Hidden("Model").AddComponent<DragRotation>();
 		this.model.transform.parent = camera.transform;
-		this.model.transform.position = new Vector3(0f, 1f, 0f);
 
 		this.freePack = MainMenu.Hidden("FreePack").AddComponent<ClockManager>().gameObject.AddComponent<FreeRewardManager>();
 		this.freePack.boosterPack = new BoosterPackInfo { hours = 4 };

@@ -30,9 +30,7 @@ public class DragRotation : MonoBehaviour
         // Only the drag direction is used, never its distance, so a fast swipe turns the model no
         // faster.
         float signal = (ControlFreak2.CF2Input.mousePosition.x - this.mouseLastPos.x > 0f) ? -1.01f: 1.01f;
-        // The rotation is scaled by the object's world y position, so a model at y = 0 does not
-        // turn.
-        base.transform.Rotate(new Vector3(0f, base.transform.position.y * (signal * Time.deltaTime * this.speedDrag), 0f));
+        base.transform.Rotate(new Vector3(0f, signal * Time.deltaTime * this.speedDrag, 0f));
         this.mouseLastPos = ControlFreak2.CF2Input.mousePosition;
 	}
 
@@ -45,7 +43,7 @@ public class DragRotation : MonoBehaviour
 	{
 		if (this.rotating)
 		{
-            base.transform.Rotate(new Vector3(0f, base.transform.position.y * -1.01f * Time.deltaTime * this.speed, 0f));
+            base.transform.Rotate(new Vector3(0f, -1.01f * Time.deltaTime * this.speed, 0f));
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class FreeRewardManager : MonoBehaviour
 
 	/// <summary>
 	/// Lazily finds the scene instance when none is set, so it can be called before Awake. If the
-	/// scene has none, GetClock throws on null.
+	/// scene has none, it returns null.
 	/// </summary>
 	public static FreeRewardManager instance 
     {
@@ -22,7 +22,10 @@ public class FreeRewardManager : MonoBehaviour
             if (FreeRewardManager.instanceR == null)
             {
                 FreeRewardManager.instanceR = UnityEngine.Object.FindObjectOfType<FreeRewardManager>();
-                FreeRewardManager.instanceR.GetClock();
+                if (FreeRewardManager.instanceR != null)
+                {
+                    FreeRewardManager.instanceR.GetClock();
+                }
             }
 			return FreeRewardManager.instanceR;
 		}

@@ -165,6 +165,7 @@ public class MainMenuTests : IDisposable
 	[Fact]
 	public void J7_TheFirstPackIsFreeAndASecondWaitsForTheClock()
 	{
+		Assert.Null(FreeRewardManager.instance);
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
 		menu.Do("open");
 		Assert.Single(GuiManager.items, i => i.unlocked);
