@@ -29,7 +29,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J1_AnUnlockIsKeptAcrossRunsUntilRemoved()
+	public void AnUnlockIsKeptAcrossRunsUntilRemoved()
 	{
 		new MainMenu(MainMenuTests.noSlots);
 		GuiManager.items.First(i => i.id == "Bike2").unlocked = true;
@@ -41,7 +41,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_BadgesFollowUnlocksPickersAndSlots()
+	public void BadgesFollowUnlocksPickersAndSlots()
 	{
 		MainMenu menu = new MainMenu(new string[] { "Wait" });
 		Assert.False(menu.alerts.alertShopBar.activeSelf);
@@ -55,7 +55,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J3_TheTitleFollowsTheScrollbar()
+	public void TheTitleFollowsTheScrollbar()
 	{
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
 		Assert.Equal(new bool[] { false, true, false }, menu.bottomBar.titles.Select(t => t.activeSelf));
@@ -64,7 +64,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J4_AClaimMovesTheStreakOnAndThePanelShowsOnceARunWhenTheNextDayOpens()
+	public void AClaimMovesTheStreakOnAndThePanelShowsOnceARunWhenTheNextDayOpens()
 	{
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
 		menu.Do("day 1");
@@ -85,7 +85,7 @@ public class MainMenuTests : IDisposable
 	[InlineData(2, 0, 10, 0, 0)]
 	[InlineData(3, 0, 0, 1, 0)]
 	[InlineData(4, 0, 0, 0, 1)]
-	public void J5_ADayClickPaysItsRewardAndRelabelsThePanel(int day, int coins, int hardCoins, int riders, int bikes)
+	public void ADayClickPaysItsRewardAndRelabelsThePanel(int day, int coins, int hardCoins, int riders, int bikes)
 	{
 		PlayerPrefs.SetInt("DailyRewardPoolDays", day - 1);
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
@@ -143,7 +143,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J6_APressStopsTheSpinADragTurnsByDirectionAndAReleaseSpinsAgain()
+	public void APressStopsTheSpinADragTurnsByDirectionAndAReleaseSpinsAgain()
 	{
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
 		Transform model = menu.model.transform;
@@ -163,7 +163,7 @@ public class MainMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J7_TheFirstPackIsFreeAndASecondWaitsForTheClock()
+	public void TheFirstPackIsFreeAndASecondWaitsForTheClock()
 	{
 		Assert.Null(FreeRewardManager.instance);
 		MainMenu menu = new MainMenu(MainMenuTests.noSlots);
