@@ -68,9 +68,9 @@ public static class AlertManager
 	public static bool CheckBike(string id)
 	{
 		bool result = false;
-		foreach (string a in AlertManager.lastUnlockedBikes)
+		foreach (string bikeId in AlertManager.lastUnlockedBikes)
 		{
-			if (a == id)
+			if (bikeId == id)
 			{
 				result = true;
 				break;
@@ -98,9 +98,9 @@ public static class AlertManager
 	public static bool CheckRider(string id)
 	{
 		bool result = false;
-		foreach (string a in AlertManager.lastUnlockedRiders)
+		foreach (string riderId in AlertManager.lastUnlockedRiders)
 		{
-			if (a == id)
+			if (riderId == id)
 			{
 				result = true;
 				break;

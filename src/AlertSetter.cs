@@ -52,15 +52,15 @@ public class AlertSetter : MonoBehaviour
 	{
 		// Seeing the selected rider clears its badge, but the selection badge stays lit for this
 		// view. RemoveRider fires OnAlert, so the bar badges refresh right away.
-		bool flag = AlertManager.CheckRider(this.rider.items[this.rider.currentItem].id);
-		this.alertSelectRider.SetActive(flag);
-		if (flag)
+		bool riderAlert = AlertManager.CheckRider(this.rider.items[this.rider.currentItem].id);
+		this.alertSelectRider.SetActive(riderAlert);
+		if (riderAlert)
 		{
 			AlertManager.RemoveRider(this.rider.items[this.rider.currentItem].id);
 		}
-		bool flag2 = AlertManager.CheckBike(this.bike.items[this.bike.currentItem].id);
-		this.alertSelectBike.SetActive(flag2);
-		if (flag2)
+		bool bikeAlert = AlertManager.CheckBike(this.bike.items[this.bike.currentItem].id);
+		this.alertSelectBike.SetActive(bikeAlert);
+		if (bikeAlert)
 		{
 			AlertManager.RemoveBike(this.bike.items[this.bike.currentItem].id);
 		}
