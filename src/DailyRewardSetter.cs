@@ -66,17 +66,17 @@ public class DailyRewardSetter : MonoBehaviour
 		this.RewardPanelSetter();
 	}
 
-	private void GetReward(int reward)
+	private void GetReward(int day)
 	{
 		// poolDays has already been incremented, so the reward for day n sits at index n-1. When
 		// the counter wraps to 0 the index becomes -1 and throws.
-		if (this.codeRewards[reward - 1] != null)
+		if (this.codeRewards[day - 1] != null)
 		{
-			if (!(this.codeRewards[reward - 1] == "Coins"))
+			if (!(this.codeRewards[day - 1] == "Coins"))
 			{
-				if (!(this.codeRewards[reward - 1] == "Notes"))
+				if (!(this.codeRewards[day - 1] == "Notes"))
 				{
-					if (this.codeRewards[reward - 1] == "Rider")
+					if (this.codeRewards[day - 1] == "Rider")
 					{
 						ItemInfo randomLockedRider = this.GetRandomLockedRider();
 						if (randomLockedRider != null)
@@ -87,7 +87,7 @@ public class DailyRewardSetter : MonoBehaviour
 						}
 						AnalyticsManager.instance.SendEvent("DailyReward", "Rider", string.Empty, -1);
 					}
-					else if (this.codeRewards[reward - 1] == "Bike")
+					else if (this.codeRewards[day - 1] == "Bike")
 					{
 						ItemInfo randomLockedBike = this.GetRandomLockedBike();
 						if (randomLockedBike != null)
