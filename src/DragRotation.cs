@@ -29,8 +29,8 @@ public class DragRotation : MonoBehaviour
 	{
         // Only the drag direction is used, never its distance, so a fast swipe turns the model no
         // faster.
-        float signal = (ControlFreak2.CF2Input.mousePosition.x - this.mouseLastPos.x > 0f) ? -1.01f: 1.01f;
-        base.transform.Rotate(new Vector3(0f, signal * Time.deltaTime * this.speedDrag, 0f));
+        float direction = (ControlFreak2.CF2Input.mousePosition.x - this.mouseLastPos.x > 0f) ? -1.01f: 1.01f;
+        base.transform.Rotate(new Vector3(0f, direction * Time.deltaTime * this.speedDrag, 0f));
         this.mouseLastPos = ControlFreak2.CF2Input.mousePosition;
 	}
 
