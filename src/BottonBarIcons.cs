@@ -22,7 +22,7 @@ public class BottonBarIcons : MonoBehaviour
 		{
 			// The scrollbar range is split into thirds, so only three titles can ever be lit. At a
 			// boundary such as 1/3 both neighbours pass, so two titles show at once.
-			if (this.scrollbar.value >= (float)i / 3f && this.scrollbar.value <= (float)(i + 1) / 3f)
+			if (this.scrollbar.value >= i / 3f && this.scrollbar.value <= (i + 1) / 3f)
 			{
 				this.titles[i].SetActive(true);
 			}
